@@ -257,7 +257,7 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 
 	public void Move(bool Left)
 	{
-		if (Left)
+		if (!Left)
 		{
 			this.Move(0f - this.MoveForce);
 		}

@@ -72,14 +72,14 @@ public class AttackWhereClicked : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Points the leg away from the click, makes it invulnerable, then shrinks its z scale from
+	/// Points the leg at the click, makes it invulnerable, then shrinks its z scale from
 	/// Reach to 1 by RetractSpeed per frame; Reach 2 at 0.03 takes 34 frames.
 	/// </summary>
 	private IEnumerator StabyStaby(int leg)
 	{
 		this.LegFree[leg] = false;
 		Quaternion InitialRot = this.APM.legs[leg].RootSegment.localRotation;
-		Vector3 Dir = base.transform.position - this.LastPlaceClicked;
+		Vector3 Dir = this.LastPlaceClicked - base.transform.position;
 		this.APM.legs[leg].RootSegment.rotation = Quaternion.LookRotation(Dir);
 		yield return new WaitForEndOfFrame();
 		this.APM.legs[leg].Spear.IsAttacking = true;

@@ -55,9 +55,7 @@ public class CarControllerNew : MonoBehaviour
 				}
 				if (Input.GetKey("s"))
 				{
-					// Boost is added to the reverse force too, so with shift held reversing yields
-					// +85 forward at defaults.
-					GetComponent<Rigidbody>().AddRelativeForce(0f, 0f, 0f - ReverseForce + (float)boost);
+					GetComponent<Rigidbody>().AddRelativeForce(0f, 0f, 0f - (ReverseForce + (float)boost));
 				}
 				if (Input.GetKey("a"))
 				{

@@ -29,13 +29,12 @@ public class LavaUndulation : MonoBehaviour
 		this.originalMeshNormals = this.mesh.normals;
 		
 		this.vertices = new Vector3[this.originalMeshVertices.Length];
+		this.sort();
 	}
 	
 	// Update is called once per frame
 	void Update()
 	{
-		// vertexOrder is only filled by sort(), so the loop below needs it to have been run at
-		// least once.
 		if(sortVertices == true) {
 			this.sort();
 			sortVertices = false;

@@ -42,7 +42,7 @@ public class NodeFollower : MonoBehaviour{
 	}
 	
 	public void sort() {
-				
+		System.Array.Sort(path, (a, b) => string.CompareOrdinal(a.name, b.name));
 	}
 	
 	/// <summary>
