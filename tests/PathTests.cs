@@ -53,8 +53,9 @@ public class PathTests : Scene
 	[Fact]
 	public void FishSwimsOnTurnsFromWallsAndTurnsRoundWhenStuck()
 	{
-		Add<LevelControler>().CollidableLayers = 1 << 9;
-		Object.FindObjectsOfType<LevelControler>()[0].gameObject.tag = "LevelController";
+		LevelControler level = Add<LevelControler>();
+		level.CollidableLayers = 1 << 9;
+		level.gameObject.tag = "LevelController";
 		BoxCollider wall = Add<BoxCollider>(0f, 0f, 3f);
 		wall.size = new Vector3(10f, 10f, 1f);
 		fishyfishy fish = Add<fishyfishy>();
