@@ -79,8 +79,6 @@ namespace UnityEngine
 
 		static readonly Vector3[] axes = { Vector3.right, Vector3.up, Vector3.forward };
 
-		static Collider[] Colliders() => Engine.objects.SelectMany(g => g.components.OfType<Collider>()).ToArray();
-
 		/// <summary>
 		/// The Rigidbody a collider moves with: on its object or a parent.
 		/// </summary>
@@ -88,9 +86,10 @@ namespace UnityEngine
 		{
 			for (Transform t = c.transform; t != null; t = t.parent)
 			{
-				if (t.GetComponent<Rigidbody>() != null)
+				Rigidbody body = t.GetComponent<Rigidbody>();
+				if (body != null)
 				{
-					return t.GetComponent<Rigidbody>();
+					return body;
 				}
 			}
 			return null;
@@ -98,8 +97,8 @@ namespace UnityEngine
 
 		internal static void Simulate(float dt)
 		{
-			Collider[] all = Colliders();
-			foreach (Rigidbody body in Engine.objects.SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
+			Collider[] all = Object.FindObjectsOfType<Collider>();
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
 			{
 				Collider own = body.GetComponent<Collider>();
 				float bottom = own != null ? own.bounds.min.y : 0f;
@@ -151,7 +150,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit { distance = maxDistance };
 			Vector3 d = direction.normalized;
 			bool hit = false;
-			foreach (Collider c in Colliders())
+			foreach (Collider c in Object.FindObjectsOfType<Collider>())
 			{
 				Bounds b = c.bounds;
 				if (!c.enabled || c.isTrigger || (layerMask & 1 << c.gameObject.layer) == 0 || b.Contains(origin))
