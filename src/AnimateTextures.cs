@@ -94,7 +94,7 @@ public class AnimateTextures : MonoBehaviour
 				int ClosestColor = Mathf.RoundToInt(color);
 				// Lerp factor is doubled, so each blend completes by halfway between indices,
 				// where RoundToInt moves to the next pair.
-				newcolor = ((ClosestColor != numcolors - 1) ? Color.Lerp(colors[ClosestColor], colors[ClosestColor + 1], (color - (float)ClosestColor) * 2f) : Color.Lerp(colors[numcolors - 1], colors[0], color * 2f));
+				newcolor = ((ClosestColor != numcolors - 1) ? Color.Lerp(colors[ClosestColor], colors[ClosestColor + 1], (color - (float)ClosestColor) * 2f) : Color.Lerp(colors[numcolors - 1], colors[0], (color - (float)ClosestColor) * 2f));
 				counter += 1f;
 			}
 			this.mat.SetColor(name, newcolor);

@@ -39,6 +39,8 @@ public class AnimationTests : Scene
 		Vector2 offset = renderer.sharedMaterial.GetTextureOffset("_MainTex");
 		Near(new Vector3(0.003f, 0.006f, 0f), new Vector3(offset.x, offset.y, 0f));
 		Assert.True(shared.GetTextureOffset("_MainTex") == Vector2.zero);
+		Run(1);
+		Assert.Equal(Color.white, renderer.sharedMaterial.GetColor("_Color"));
 	}
 
 	[Fact]
