@@ -98,6 +98,7 @@ namespace UnityEngine
 		internal static void Simulate(float dt)
 		{
 			Collider[] all = Object.FindObjectsOfType<Collider>();
+			Rigidbody[] owners = Array.ConvertAll(all, Body);
 			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
 			{
 				Collider own = body.GetComponent<Collider>();
@@ -107,10 +108,11 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				foreach (Collider ground in all)
+				for (int k = 0; k < all.Length; k++)
 				{
+					Collider ground = all[k];
 					Bounds g = ground.bounds;
-					if (ground.enabled && !ground.isTrigger && Body(ground) == null && bottom >= g.max.y - 0.01f && own.bounds.Intersects(g))
+					if (ground.enabled && !ground.isTrigger && owners[k] == null && bottom >= g.max.y - 0.01f && own.bounds.Intersects(g))
 					{
 						body.transform.position += Vector3.up * (g.max.y - own.bounds.min.y);
 						body.velocity.y = Math.Max(body.velocity.y, 0f);
@@ -122,7 +124,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Length; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (a.enabled && b.enabled && (a.isTrigger || b.isTrigger) && Body(a) != Body(b) && a.bounds.Intersects(b.bounds))
+					if (a.enabled && b.enabled && (a.isTrigger || b.isTrigger) && owners[i] != owners[j] && a.bounds.Intersects(b.bounds))
 					{
 						Tell(a, b);
 						Tell(b, a);
