@@ -10,7 +10,7 @@ public class AI_Car : MonoBehaviour
 
 	public float TurnSpeed = 5f;
 
-	private void Update()
+	private void FixedUpdate()
 	{
 		// Direction is normalized so the cross product's magnitude is the sine of the angle
 		// between heading and target; below 0.4 means within about 24 degrees of ahead or behind.

@@ -28,7 +28,7 @@ public class Blackhole_Script : MonoBehaviour
     /// </summary>
     void OnTriggerStay(Collider collider)
     {
-        if (collider.GetComponent<Interface>().Cmp(CharacterTag))
+        if (collider.GetComponent<Interface>() && collider.GetComponent<Interface>().Cmp(CharacterTag))
         {
             BlackholeVector = (transform.position - Character.transform.position).normalized; //Vector from character to blackhole
 

@@ -16,6 +16,8 @@ public class CarControllerNew : MonoBehaviour
 
 	private Vector3 InitialWheelRot;
 
+	private bool reset;
+
 	private void Start()
 	{
 		WheelController[] wheels = Wheels;
@@ -26,6 +28,14 @@ public class CarControllerNew : MonoBehaviour
 		// All front wheels return to the first wheel's starting rotation, so they should share
 		// one.
 		InitialWheelRot = FrontWheels[0].localRotation.eulerAngles;
+	}
+
+	private void Update()
+	{
+		if (Input.GetKeyDown("r"))
+		{
+			reset = true;
+		}
 	}
 
 	private void FixedUpdate()
@@ -71,8 +81,9 @@ public class CarControllerNew : MonoBehaviour
 		{
 			print("You need a rigidbody component");
 		}
-		if (Input.GetKeyDown("r"))
+		if (reset)
 		{
+			reset = false;
 			base.transform.position += Vector3.up * 10f;
 			// Reset lifts the car 10 units and keeps only its yaw, righting it.
 			base.transform.rotation = Quaternion.Euler(Vector3.zero + Vector3.up * base.transform.rotation.eulerAngles.y);

@@ -17,7 +17,7 @@ public class ChangePerspective : MonoBehaviour
 	/// </summary>
 	private void OnTriggerStay(Collider col)
 	{
-		if (col.GetComponent<Interface>().Cmp(this.ActivationTag))
+		if (col.GetComponent<Interface>() && col.GetComponent<Interface>().Cmp(this.ActivationTag))
 		{
 			this.tryit = col.transform;
 		}

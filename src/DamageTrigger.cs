@@ -8,8 +8,11 @@ public class DamageTrigger : MonoBehaviour
 
 	private void OnTriggerStay(Collider col)
 	{
-		// Applies damage every physics step while overlapping; the collider must carry an
+		// Applies damage every physics step while overlapping, to a collider that carries an
 		// Interface component.
-		col.GetComponent<Interface>().Damage(this.Damage, this.pointOfOrigin);
+		if (col.GetComponent<Interface>())
+		{
+			col.GetComponent<Interface>().Damage(this.Damage, this.pointOfOrigin);
+		}
 	}
 }

@@ -9,8 +9,8 @@ public class EnemyCar : MonoBehaviour
 	public float TurnSpeed = 1;
 
 
-	// Update is called once per frame
-	void Update ()
+	// FixedUpdate is called once per physics step
+	void FixedUpdate ()
 	{
 		Vector3 missileVector = Target.position - transform.position;
 		missileVector.Normalize();

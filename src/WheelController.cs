@@ -37,9 +37,9 @@ public class WheelController : MonoBehaviour
 	/// </summary>
 	void FixedUpdate(  )
 	{
-		// The ray reaches the collider's half-size along world z times GroundDetectTolerance; e.g.
+		// The ray reaches the collider's half-size along world y times GroundDetectTolerance; e.g.
 		// extent 0.5 with 1.4 checks 0.7 below the wheel centre.
-		grounded = Physics.Raycast( transform.position, ( Vector3.down * GetComponent<Collider>().bounds.extents.z ) * GroundDetectTolerance , GetComponent<Collider>().bounds.extents.z * GroundDetectTolerance  );
+		grounded = Physics.Raycast( transform.position, ( Vector3.down * GetComponent<Collider>().bounds.extents.y ) * GroundDetectTolerance , GetComponent<Collider>().bounds.extents.y * GroundDetectTolerance  );
 
 		if ( grounded )
 		{

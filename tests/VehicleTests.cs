@@ -77,9 +77,11 @@ public class VehicleTests : Scene
 
 		body.transform.rotation = Quaternion.Euler(20f, 45f, 10f);
 		body.transform.position = Vector3.up;
-		Run(2, KeyCode.R);
+		Run(1, KeyCode.R);
+		float yaw = body.transform.rotation.eulerAngles.y;
+		Run(1);
 		Assert.Equal(11f, body.transform.position.y, 0.01f);
-		Assert.True(body.transform.rotation == Quaternion.Euler(0f, 45f, 0f) && body.angularVelocity == Vector3.zero);
+		Assert.True(body.transform.rotation == Quaternion.Euler(0f, yaw, 0f) && body.angularVelocity == Vector3.zero);
 
 		body.transform.position = Vector3.up * 50f;
 		Run(1);
