@@ -11,9 +11,9 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 
 		public float rot;
 
-		public Segment(Transform transfrm)
+		public Segment(Transform transform)
 		{
-			this.t = transfrm;
+			this.t = transform;
 			this.rot = 0f;
 		}
 	}
@@ -73,7 +73,7 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 		this.ColDetect = GetComponent<CollisionCheck2D>();
 		this.bouyant = GetComponent<BouyantObject>();
 		this.Eyerates = Eye.GetComponent<RelRates>();
-		int num = 0;
+		int segmentCount = 0;
 		for (int i = 0; i < this.legs.Length; i++)
 		{
 			this.legs[i].segments = new Segment[this.legs[i].MovableSegments.Length];
@@ -84,23 +84,20 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 				this.legs[i].damagecomponents[j] = this.legs[i].MovableSegments[j].GetComponent<DamageComponent>();
 			}
 		}
-		Leg[] array = this.legs;
-		foreach (Leg leg in array)
+		foreach (Leg leg in this.legs)
 		{
-			num += leg.segments.Length;
+			segmentCount += leg.segments.Length;
 		}
-		this.AllSegments = new Segment[num];
+		this.AllSegments = new Segment[segmentCount];
 		// The first pass only counted segments to size the flat array; the index restarts here for
 		// the fill pass.
-		num = 0;
-		Leg[] array2 = this.legs;
-		foreach (Leg leg2 in array2)
+		segmentCount = 0;
+		foreach (Leg leg in this.legs)
 		{
-			Segment[] segments = leg2.segments;
-			foreach (Segment item in segments)
+			foreach (Segment segment in leg.segments)
 			{
-				this.AllSegments[num] = item;
-				num++;
+				this.AllSegments[segmentCount] = segment;
+				segmentCount++;
 			}
 		}
 	}
@@ -136,30 +133,26 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 		}
 		if (Input.GetKey("a") || this.LeftJoystick.position.x < 0f)
 		{
-			Leg[] array = this.legs;
-			foreach (Leg leg in array)
+			foreach (Leg leg in this.legs)
 			{
-				Segment[] segments = leg.segments;
-				foreach (Segment segment in segments)
+				foreach (Segment segment in leg.segments)
 				{
 					if (segment.rot < this.MaxSegmentRot)
 					{
-						segment.rot = Mathf.Clamp(segment.rot + this.SegmentRotSpeed, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+						segment.rot = Mathf.Clamp(segment.rot + this.SegmentRotSpeed, -this.MaxSegmentRot, this.MaxSegmentRot);
 					}
 				}
 			}
 		}
 		else if (Input.GetKey("d"))
 		{
-			Leg[] array2 = this.legs;
-			foreach (Leg leg2 in array2)
+			foreach (Leg leg in this.legs)
 			{
-				Segment[] segments = leg2.segments;
-				foreach (Segment segment2 in segments)
+				foreach (Segment segment in leg.segments)
 				{
-					if (segment2.rot > 0f - this.MaxSegmentRot)
+					if (segment.rot > -this.MaxSegmentRot)
 					{
-						segment2.rot = Mathf.Clamp(segment2.rot - this.SegmentRotSpeed, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+						segment.rot = Mathf.Clamp(segment.rot - this.SegmentRotSpeed, -this.MaxSegmentRot, this.MaxSegmentRot);
 					}
 				}
 			}
@@ -169,39 +162,35 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 			// With no steering input, legs pointing away from the eye's right (over 135 degrees)
 			// curl one way and those within 45 degrees curl the other; legs in between keep their
 			// rot.
-			Leg[] array3 = this.legs;
-			foreach (Leg leg3 in array3)
+			foreach (Leg leg in this.legs)
 			{
-				float num = Vector3.Angle(this.Eye.right, leg3.RootSegment.forward);
-				if (num > 135f)
+				float angle = Vector3.Angle(this.Eye.right, leg.RootSegment.forward);
+				if (angle > 135f)
 				{
-					Segment[] segments = leg3.segments;
-					foreach (Segment segment3 in segments)
+					foreach (Segment segment in leg.segments)
 					{
-						segment3.rot = Mathf.Clamp(segment3.rot - this.SegmentRotSpeed, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+						segment.rot = Mathf.Clamp(segment.rot - this.SegmentRotSpeed, -this.MaxSegmentRot, this.MaxSegmentRot);
 					}
 				}
-				else if (num < 45f)
+				else if (angle < 45f)
 				{
-					Segment[] segments = leg3.segments;
-					foreach (Segment segment4 in segments)
+					foreach (Segment segment in leg.segments)
 					{
-						segment4.rot = Mathf.Clamp(segment4.rot + this.SegmentRotSpeed, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+						segment.rot = Mathf.Clamp(segment.rot + this.SegmentRotSpeed, -this.MaxSegmentRot, this.MaxSegmentRot);
 					}
 				}
 			}
 		}
-		Segment[] allSegments = this.AllSegments;
-		foreach (Segment segment6 in allSegments)
+		foreach (Segment segment in this.AllSegments)
 		{
 			// Scales each segment's bend by how far it sits from horizontal relative to the body:
 			// a segment level with the centre gives 0/135+0.25 = 0.25, one straight below gives
 			// 90/135+0.25 ≈ 0.92.
-			float num4 = Mathf.Abs(90f - Vector3.Angle(Vector3.down, segment6.t.position - base.transform.position));
-			float num5 = num4 / 135f + 0.25f;
+			float angleFromLevel = Mathf.Abs(90f - Vector3.Angle(Vector3.down, segment.t.position - base.transform.position));
+			float bendScale = angleFromLevel / 135f + 0.25f;
 			// Non-normalized quaternion with y = rot*scale; Unity normalizes it, so small rot
 			// values give roughly a 2*rot radian turn about y.
-			segment6.t.localRotation = new Quaternion(0f, segment6.rot * num5, 0f, 1f);
+			segment.t.localRotation = new Quaternion(0f, segment.rot * bendScale, 0f, 1f);
 		}
 	}
 
@@ -213,7 +202,7 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 		}
 		else if (Input.GetKey("d"))
 		{
-			this.Move(0f - this.moveforce);
+			this.Move(-this.moveforce);
 		}
 		// Rolling direction depends on which way the body faces in y: under 1 degree rolls against
 		// x velocity, under 181 with it; other headings do not roll.
@@ -223,7 +212,7 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 			{
 				if (Mathf.Abs(GetComponent<Rigidbody>().velocity.x) > 0.1f)
 				{
-					base.transform.Rotate(0f, 0f, (0f - GetComponent<Rigidbody>().velocity.x) * this.RotateSpeed, Space.World);
+					base.transform.Rotate(0f, 0f, -GetComponent<Rigidbody>().velocity.x * this.RotateSpeed, Space.World);
 				}
 			}
 		}
@@ -245,7 +234,7 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 			}
 			if (Input.GetKey("s"))
 			{
-				GetComponent<Rigidbody>().AddForce(0f, (0f - this.moveforce) / 2f, 0f);
+				GetComponent<Rigidbody>().AddForce(0f, -this.moveforce / 2f, 0f);
 			}
 		}
 		else if (Input.GetKey(KeyCode.Space) && this.ColDetect.grounded && this.ColDetect.JumpEnabled)
@@ -259,7 +248,7 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 	{
 		if (!Left)
 		{
-			this.Move(0f - this.MoveForce);
+			this.Move(-this.MoveForce);
 		}
 		else
 		{
@@ -271,8 +260,8 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 	{
 		// Forward crossed with up gives the sideways direction in the horizontal plane, so
 		// positive Force pushes along that axis.
-		Vector3 vector = Vector3.Cross(base.transform.forward, Vector3.up);
-		GetComponent<Rigidbody>().AddForce(Force * vector);
+		Vector3 sideways = Vector3.Cross(base.transform.forward, Vector3.up);
+		GetComponent<Rigidbody>().AddForce(Force * sideways);
 	}
 
 	/// <summary>
@@ -282,26 +271,23 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 	private IEnumerator JumpDelay()
 	{
 		this.ColDetect.JumpEnabled = false;
-		Leg[] array = this.legs;
-		foreach (Leg l in array)
+		foreach (Leg leg in this.legs)
 		{
-			float angle = Vector3.Angle(this.Eye.right, l.RootSegment.forward);
+			float angle = Vector3.Angle(this.Eye.right, leg.RootSegment.forward);
 			if (angle < 90f)
 			{
-				Segment[] segments = l.segments;
-				foreach (Segment s in segments)
+				foreach (Segment segment in leg.segments)
 				{
 					// Subtracting 180 always lands at -MaxSegmentRot after clamping; the large
 					// step simply snaps to the limit.
-					s.rot = Mathf.Clamp(s.rot - 180f, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+					segment.rot = Mathf.Clamp(segment.rot - 180f, -this.MaxSegmentRot, this.MaxSegmentRot);
 				}
 			}
 			else if (angle > 90f)
 			{
-				Segment[] segments = l.segments;
-				foreach (Segment s2 in segments)
+				foreach (Segment segment in leg.segments)
 				{
-					s2.rot = Mathf.Clamp(s2.rot + 180f, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+					segment.rot = Mathf.Clamp(segment.rot + 180f, -this.MaxSegmentRot, this.MaxSegmentRot);
 				}
 			}
 		}
@@ -309,24 +295,21 @@ public class AmorpheousPinwheelMovement : MonoBehaviour
 		int j = 0;
 		while (j < 20)
 		{
-			Leg[] array2 = this.legs;
-			foreach (Leg l2 in array2)
+			foreach (Leg leg in this.legs)
 			{
-				float angle = Vector3.Angle(this.Eye.right, l2.RootSegment.forward);
+				float angle = Vector3.Angle(this.Eye.right, leg.RootSegment.forward);
 				if (angle > 90f)
 				{
-					Segment[] segments3 = l2.segments;
-					foreach (Segment s5 in segments3)
+					foreach (Segment segment in leg.segments)
 					{
-						s5.rot = Mathf.Clamp(s5.rot - this.SegmentRotSpeed, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+						segment.rot = Mathf.Clamp(segment.rot - this.SegmentRotSpeed, -this.MaxSegmentRot, this.MaxSegmentRot);
 					}
 				}
 				else if (angle < 90f)
 				{
-					Segment[] segments3 = l2.segments;
-					foreach (Segment s6 in segments3)
+					foreach (Segment segment in leg.segments)
 					{
-						s6.rot = Mathf.Clamp(s6.rot + this.SegmentRotSpeed, 0f - this.MaxSegmentRot, this.MaxSegmentRot);
+						segment.rot = Mathf.Clamp(segment.rot + this.SegmentRotSpeed, -this.MaxSegmentRot, this.MaxSegmentRot);
 					}
 				}
 			}
