@@ -37,16 +37,14 @@ public class AnimateTextures : MonoBehaviour
 			GetComponent<Renderer>().material = GetComponent<Renderer>().material;
 		}
 		this.mat = GetComponent<Renderer>().sharedMaterial;
-		TextureAnimation[] textureAnimations = this.TextureAnimations;
-		foreach (TextureAnimation textureAnimation in textureAnimations)
+		foreach (TextureAnimation textureAnimation in this.TextureAnimations)
 		{
 			if (textureAnimation.TextureOffset != Vector2.zero)
 			{
 				StartCoroutine(this.OffsetTextures(textureAnimation.name, textureAnimation.TextureOffset));
 			}
 		}
-		ColorAnimation[] colorAnimations = this.ColorAnimations;
-		foreach (ColorAnimation colorAnimation in colorAnimations)
+		foreach (ColorAnimation colorAnimation in this.ColorAnimations)
 		{
 			if (colorAnimation.Colors.Length > 0)
 			{
@@ -79,12 +77,12 @@ public class AnimateTextures : MonoBehaviour
 		float color = 0f;
 		float counter = 0f;
 		Color newcolor = Color.white;
-		float dif = rate / (float)numcolors;
+		float dif = rate / numcolors;
 		while (true)
 		{
 			yield return new WaitForEndOfFrame();
 			// Once past the last index the cycle restarts from the first color.
-			if (color >= (float)(numcolors - 1))
+			if (color >= numcolors - 1)
 			{
 				counter = 0f;
 				color = 0f;
@@ -94,7 +92,7 @@ public class AnimateTextures : MonoBehaviour
 				int ClosestColor = Mathf.RoundToInt(color);
 				// Lerp factor is doubled, so each blend completes by halfway between indices,
 				// where RoundToInt moves to the next pair.
-				newcolor = ((ClosestColor != numcolors - 1) ? Color.Lerp(colors[ClosestColor], colors[ClosestColor + 1], (color - (float)ClosestColor) * 2f) : Color.Lerp(colors[numcolors - 1], colors[0], (color - (float)ClosestColor) * 2f));
+				newcolor = ((ClosestColor != numcolors - 1) ? Color.Lerp(colors[ClosestColor], colors[ClosestColor + 1], (color - ClosestColor) * 2f) : Color.Lerp(colors[numcolors - 1], colors[0], (color - ClosestColor) * 2f));
 				counter += 1f;
 			}
 			this.mat.SetColor(name, newcolor);
