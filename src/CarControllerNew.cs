@@ -20,10 +20,9 @@ public class CarControllerNew : MonoBehaviour
 
 	private void Start()
 	{
-		WheelController[] wheels = Wheels;
-		foreach (WheelController wheelController in wheels)
+		foreach (WheelController wheel in Wheels)
 		{
-			wheelController.source = GetComponent<Rigidbody>();
+			wheel.source = GetComponent<Rigidbody>();
 		}
 		// All front wheels return to the first wheel's starting rotation, so they should share
 		// one.
@@ -40,14 +39,13 @@ public class CarControllerNew : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		if ((bool)GetComponent<Rigidbody>())
+		if (GetComponent<Rigidbody>())
 		{
-			WheelController[] wheels = Wheels;
 			// Forces are applied once per grounded wheel, so drive and turn strength scale with
 			// how many wheels touch ground.
-			foreach (WheelController wheelController in wheels)
+			foreach (WheelController wheel in Wheels)
 			{
-				if (!wheelController.grounded)
+				if (!wheel.grounded)
 				{
 					continue;
 				}
@@ -61,15 +59,15 @@ public class CarControllerNew : MonoBehaviour
 				}
 				if (Input.GetKey("w"))
 				{
-					GetComponent<Rigidbody>().AddRelativeForce(0f, 0f, ForwardForce + (float)boost);
+					GetComponent<Rigidbody>().AddRelativeForce(0f, 0f, ForwardForce + boost);
 				}
 				if (Input.GetKey("s"))
 				{
-					GetComponent<Rigidbody>().AddRelativeForce(0f, 0f, 0f - (ReverseForce + (float)boost));
+					GetComponent<Rigidbody>().AddRelativeForce(0f, 0f, -(ReverseForce + boost));
 				}
 				if (Input.GetKey("a"))
 				{
-					GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f - TurnSpeed, 0f);
+					GetComponent<Rigidbody>().AddRelativeTorque(0f, -TurnSpeed, 0f);
 				}
 				if (Input.GetKey("d"))
 				{
@@ -89,27 +87,24 @@ public class CarControllerNew : MonoBehaviour
 			base.transform.rotation = Quaternion.Euler(Vector3.zero + Vector3.up * base.transform.rotation.eulerAngles.y);
 			GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
 		}
-		Transform[] frontWheels = FrontWheels;
-		foreach (Transform transform in frontWheels)
+		foreach (Transform frontWheel in FrontWheels)
 		{
 			// Wheels drift back 2 degrees per step; steering turns them 4 per step toward ±30,
 			// outpacing the return.
-			transform.localRotation = Quaternion.RotateTowards(transform.localRotation, Quaternion.Euler(InitialWheelRot), 2f);
+			frontWheel.localRotation = Quaternion.RotateTowards(frontWheel.localRotation, Quaternion.Euler(InitialWheelRot), 2f);
 		}
 		if (Input.GetKey("a"))
 		{
-			Transform[] frontWheels2 = FrontWheels;
-			foreach (Transform transform2 in frontWheels2)
+			foreach (Transform frontWheel in FrontWheels)
 			{
-				transform2.localRotation = Quaternion.RotateTowards(transform2.localRotation, Quaternion.Euler(InitialWheelRot - Vector3.up * 30f), 4f);
+				frontWheel.localRotation = Quaternion.RotateTowards(frontWheel.localRotation, Quaternion.Euler(InitialWheelRot - Vector3.up * 30f), 4f);
 			}
 		}
 		if (Input.GetKey("d"))
 		{
-			Transform[] frontWheels3 = FrontWheels;
-			foreach (Transform transform3 in frontWheels3)
+			foreach (Transform frontWheel in FrontWheels)
 			{
-				transform3.localRotation = Quaternion.RotateTowards(transform3.localRotation, Quaternion.Euler(InitialWheelRot + Vector3.up * 30f), 4f);
+				frontWheel.localRotation = Quaternion.RotateTowards(frontWheel.localRotation, Quaternion.Euler(InitialWheelRot + Vector3.up * 30f), 4f);
 			}
 		}
 	}
