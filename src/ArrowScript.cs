@@ -73,7 +73,7 @@ public class ArrowScript : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(FiringSound);
                 StartCoroutine(SlowRecharge());
                 // The spawn offset uses world directions, not this object's facing.
-                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.forward * SpawnDist, SpawnRot) as GameObject));
+                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.forward * SpawnDist, SpawnRot)));
             }
 
         }
@@ -96,7 +96,7 @@ public class ArrowScript : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(FiringSound);
                 StartCoroutine(SlowRecharge());
-                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.up * SpawnDist, SpawnRot) as GameObject));
+                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.up * SpawnDist, SpawnRot)));
             }
 
         }
@@ -115,7 +115,7 @@ public class ArrowScript : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(FiringSound);
                 StartCoroutine(SlowRecharge());
-                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.left * SpawnDist, SpawnRot) as GameObject));
+                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.left * SpawnDist, SpawnRot)));
             }
 
         }
@@ -132,7 +132,7 @@ public class ArrowScript : MonoBehaviour
             {
                 GetComponent<AudioSource>().PlayOneShot(FiringSound);
                 StartCoroutine(SlowRecharge());
-                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.right * SpawnDist, SpawnRot) as GameObject));
+                StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.right * SpawnDist, SpawnRot)));
             }
 
         }
@@ -140,7 +140,7 @@ public class ArrowScript : MonoBehaviour
         {
             GetComponent<AudioSource>().PlayOneShot(FiringSound);
             StartCoroutine(SlowRecharge());
-            StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.down * SpawnDist, Quaternion.Euler(90, 0, 0)) as GameObject));
+            StartCoroutine(SlowDestroy(Instantiate(ArrowType, transform.position + Vector3.down * SpawnDist, Quaternion.Euler(90, 0, 0))));
         }
 
         // Checked after firing, so a switch affects the next shot; key 1 is checked last and wins

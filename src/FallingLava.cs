@@ -30,7 +30,7 @@ public class FallingLava : MonoBehaviour {
 			Vector3 spawnPos = transform.position;
 			// Drops spread only along world x, within plus or minus spawnRange.
 			spawnPos += new Vector3(Random.Range(-spawnRange,spawnRange),0,0);
-			GameObject obj = Instantiate(lava, spawnPos, Quaternion.identity) as GameObject;
+			GameObject obj = Instantiate(lava, spawnPos, Quaternion.identity);
 			StartCoroutine(LavaDecay(obj));
 			yield return new WaitForSeconds(spawnSpeed);
 		}
