@@ -30,7 +30,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.x < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(ForceScale * (0f - base.transform.localRotation.eulerAngles.x), 0f, 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(ForceScale * -base.transform.localRotation.eulerAngles.x, 0f, 0f);
 			}
 			if (base.transform.localRotation.eulerAngles.z > 180f)
 			{
@@ -38,7 +38,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.z < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, ForceScale * (0f - base.transform.localRotation.eulerAngles.z));
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, ForceScale * -base.transform.localRotation.eulerAngles.z);
 			}
 		}
 		else if (Axis == ChooseAxis.Z)
@@ -49,7 +49,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.x < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(ForceScale * (0f - base.transform.localRotation.eulerAngles.x), 0f, 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(ForceScale * -base.transform.localRotation.eulerAngles.x, 0f, 0f);
 			}
 			if (base.transform.localRotation.eulerAngles.y > 180f)
 			{
@@ -57,7 +57,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.y < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, ForceScale * (0f - base.transform.localRotation.eulerAngles.y), 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, ForceScale * -base.transform.localRotation.eulerAngles.y, 0f);
 			}
 		}
 		else if (Axis == ChooseAxis.X)
@@ -68,7 +68,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.z < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, ForceScale * (0f - base.transform.localRotation.eulerAngles.z));
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, ForceScale * -base.transform.localRotation.eulerAngles.z);
 			}
 			if (base.transform.localRotation.eulerAngles.y > 180f)
 			{
@@ -76,7 +76,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.y < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, ForceScale * (0f - base.transform.localRotation.eulerAngles.y), 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, ForceScale * -base.transform.localRotation.eulerAngles.y, 0f);
 			}
 		}
 	}
@@ -95,7 +95,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.x < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(Force * (0f - base.transform.localRotation.eulerAngles.x), 0f, 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(Force * -base.transform.localRotation.eulerAngles.x, 0f, 0f);
 			}
 			if (base.transform.localRotation.eulerAngles.z > 180f)
 			{
@@ -103,7 +103,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.z < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, Force * (0f - base.transform.localRotation.eulerAngles.z));
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, Force * -base.transform.localRotation.eulerAngles.z);
 			}
 		}
 		else if (Axis == ChooseAxis.Z)
@@ -114,7 +114,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.x < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(Force * (0f - base.transform.localRotation.eulerAngles.x), 0f, 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(Force * -base.transform.localRotation.eulerAngles.x, 0f, 0f);
 			}
 			if (base.transform.localRotation.eulerAngles.y > 180f)
 			{
@@ -122,7 +122,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.y < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, Force * (0f - base.transform.localRotation.eulerAngles.y), 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, Force * -base.transform.localRotation.eulerAngles.y, 0f);
 			}
 		}
 		else if (Axis == ChooseAxis.X)
@@ -133,7 +133,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.z < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, Force * (0f - base.transform.localRotation.eulerAngles.z));
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, 0f, Force * -base.transform.localRotation.eulerAngles.z);
 			}
 			if (base.transform.localRotation.eulerAngles.y > 180f)
 			{
@@ -141,7 +141,7 @@ public class AutoLevel : MonoBehaviour
 			}
 			else if (base.transform.localRotation.eulerAngles.y < 180f)
 			{
-				GetComponent<Rigidbody>().AddRelativeTorque(0f, Force * (0f - base.transform.localRotation.eulerAngles.y), 0f);
+				GetComponent<Rigidbody>().AddRelativeTorque(0f, Force * -base.transform.localRotation.eulerAngles.y, 0f);
 			}
 		}
 	}

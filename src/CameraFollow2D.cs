@@ -21,7 +21,7 @@ public class CameraFollow2D : MonoBehaviour
 		base.transform.LookAt(this.Target.position);
 		// MoveSpeed is the lerp fraction per physics step: 0 freezes the camera, 1 snaps it
 		// Distance behind and Height above the target.
-		this.pos = Vector3.Lerp(base.transform.position, this.Target.position + this.Target.forward * (0f - this.Distance) + Vector3.up * this.Height, this.MoveSpeed);
+		this.pos = Vector3.Lerp(base.transform.position, this.Target.position + this.Target.forward * -this.Distance + Vector3.up * this.Height, this.MoveSpeed);
 		// A NaN position from a degenerate target is skipped rather than applied to the transform.
 		if (!float.IsNaN(this.pos.z))
 		{

@@ -26,8 +26,8 @@ public class CapsuleSpawner : MonoBehaviour
 			Vector3 pos = base.transform.position;
 			// Spawn points are random within the collider's x and z extents at this object's
 			// height.
-			pos += Random.Range(0f - GetComponent<Collider>().bounds.extents.x, GetComponent<Collider>().bounds.extents.x) * Vector3.right;
-			pos += Random.Range(0f - GetComponent<Collider>().bounds.extents.z, GetComponent<Collider>().bounds.extents.z) * Vector3.forward;
+			pos += Random.Range(-GetComponent<Collider>().bounds.extents.x, GetComponent<Collider>().bounds.extents.x) * Vector3.right;
+			pos += Random.Range(-GetComponent<Collider>().bounds.extents.z, GetComponent<Collider>().bounds.extents.z) * Vector3.forward;
 			capsule.transform.position = pos;
 			capsule.transform.parent = Parent.transform;
 			MeshCollider col = capsule.AddComponent<MeshCollider>();
