@@ -8,7 +8,7 @@ public class ChangePerspective : MonoBehaviour
 
 	private bool toggle;
 
-	private Transform tryit;
+	private Transform target;
 
 	private int count;
 
@@ -19,23 +19,23 @@ public class ChangePerspective : MonoBehaviour
 	{
 		if (col.GetComponent<Interface>() && col.GetComponent<Interface>().Cmp(this.ActivationTag))
 		{
-			this.tryit = col.transform;
+			this.target = col.transform;
 		}
 	}
 
 	private void Update()
 	{
-		if (this.tryit != null)
+		if (this.target != null)
 		{
 			if (Input.GetKeyDown(KeyCode.W))
 			{
 				if (this.toggle)
 				{
-					this.tryit.Rotate(Vector3.up, this.Rotation);
+					this.target.Rotate(Vector3.up, this.Rotation);
 				}
 				else
 				{
-					this.tryit.Rotate(Vector3.up, 0f - this.Rotation);
+					this.target.Rotate(Vector3.up, -this.Rotation);
 				}
 				this.toggle = !this.toggle;
 			}
@@ -44,7 +44,7 @@ public class ChangePerspective : MonoBehaviour
 			this.count++;
 			if (this.count > 5)
 			{
-				this.tryit = null;
+				this.target = null;
 				this.count = 0;
 			}
 		}
