@@ -14,9 +14,9 @@ public class AI_Car : MonoBehaviour
 	{
 		// Direction is normalized so the cross product's magnitude is the sine of the angle
 		// between heading and target; below 0.4 means within about 24 degrees of ahead or behind.
-		Vector3 vector = Target.position - base.transform.position;
-		vector.Normalize();
-		if (Vector3.Cross(base.transform.forward, vector).magnitude < 0.4f)
+		Vector3 direction = Target.position - base.transform.position;
+		direction.Normalize();
+		if (Vector3.Cross(base.transform.forward, direction).magnitude < 0.4f)
 		{
 			// A negative local z means the target lies behind, so the car reverses rather than
 			// drives forward.

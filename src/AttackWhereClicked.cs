@@ -55,13 +55,13 @@ public class AttackWhereClicked : MonoBehaviour
 			this.ClosestLeg = -1;
 			for (int i = 0; i < this.APM.legs.Length; i++)
 			{
-				float num = Vector3.Distance(this.APM.legs[i].RootSegment.position, this.LastPlaceClicked);
+				float distance = Vector3.Distance(this.APM.legs[i].RootSegment.position, this.LastPlaceClicked);
 				// Only legs not already stabbing qualify; if every leg is busy ClosestLeg stays -1
 				// and nothing starts.
-				if (num < this.ClosestLegDist && this.LegFree[i])
+				if (distance < this.ClosestLegDist && this.LegFree[i])
 				{
 					this.ClosestLeg = i;
-					this.ClosestLegDist = num;
+					this.ClosestLegDist = distance;
 				}
 			}
 			if (this.ClosestLeg != -1)
@@ -83,8 +83,7 @@ public class AttackWhereClicked : MonoBehaviour
 		this.APM.legs[leg].RootSegment.rotation = Quaternion.LookRotation(Dir);
 		yield return new WaitForEndOfFrame();
 		this.APM.legs[leg].Spear.IsAttacking = true;
-		DamageComponent[] damagecomponents = this.APM.legs[leg].damagecomponents;
-		foreach (DamageComponent damagecomp in damagecomponents)
+		foreach (DamageComponent damagecomp in this.APM.legs[leg].damagecomponents)
 		{
 			damagecomp.Weakness = 0f;
 		}

@@ -12,12 +12,12 @@ public class EnemyCar : MonoBehaviour
 	// FixedUpdate is called once per physics step
 	void FixedUpdate ()
 	{
-		Vector3 missileVector = Target.position - transform.position;
-		missileVector.Normalize();
+		Vector3 direction = Target.position - transform.position;
+		direction.Normalize();
 		
 		// The cross product magnitude is the sine of the angle to the target, so it drives only
 		// within about 23.6 degrees of straight ahead or behind.
-		if ( Vector3.Cross ( transform.forward, missileVector ).magnitude < 0.4f )
+		if ( Vector3.Cross ( transform.forward, direction ).magnitude < 0.4f )
 		{
 	        // Negative local z means the target is behind, so it reverses.
 	        if ( transform.InverseTransformPoint ( Target.position ).z < 0 )
